@@ -316,7 +316,7 @@ public class GameController : MonoBehaviour
         {
             micClip = Microphone.Start(null, true, 1, 44100);
         }
-        int offset = Microphone.GetPosition(null) - 128 + 1;
+        int offset = Microphone.GetPosition(null) - 128;
         if (offset < 0)
         {
             return 0;
