@@ -89,13 +89,15 @@ public class MenuTests
     public void PauseFreezesResumesRetriesAndOpensThePicker()
     {
         var screens = Game.Screens(Game.Play(Game.Open(3) + "click PauseButton\nshow\nwait 1\nshow\nclick CloseButton\nwait 1\nshow\n" +
-            "click PauseButton\nclick RetryButton\nshow\nclick PauseButton\nclick SelectLevelButton\nshow\n"));
+            "click PauseButton\nclick RetryButton\nshow\nclick PauseButton\nclick SelectLevelButton\nshow\nclick CloseButton\nwait 1\nshow\n"));
         string queen = Line(screens[0], "QueenImage");
         Assert.Equal(queen, Line(screens[1], "QueenImage"));
         Assert.NotEqual(queen, Line(screens[2], "QueenImage"));
         Assert.DoesNotContain("PauseScene", screens[3]);
         Assert.NotEqual(Line(screens[2], "QueenImage"), Line(screens[3], "QueenImage"));
         Assert.Contains("SelectLevelScene(Clone)", screens[4]);
+        Assert.DoesNotContain("SelectLevelScene", screens[5]);
+        Assert.NotEqual(Line(screens[4], "QueenImage"), Line(screens[5], "QueenImage"));
     }
 
     [Fact]
@@ -107,6 +109,14 @@ public class MenuTests
         Assert.DoesNotContain("WinScene", screens[0]);
         Assert.Contains("Level2Scene(Clone)", screens[1]);
         Assert.Contains("Level2Scene(Clone)", Game.Play(Game.Open(2) + "show\n", null));
+    }
+
+    [Fact]
+    public void NextLevelAfterTheLastLevelOpensThePicker()
+    {
+        var screen = Game.Screens(Game.Play(Game.Open(40) + "wait 16\nclick NextLevelButton\nshow\n"))[0];
+        Assert.Contains("SelectLevelScene(Clone)", screen);
+        Assert.DoesNotContain("WinScene", screen);
     }
 
     [Fact]
