@@ -126,7 +126,6 @@ namespace UnityEngine
                 }
             }
             copy.transform.SetParent(parent);
-            copy.transform.localPosition = original.transform.localPosition;
             if (copy.activeInHierarchy)
             {
                 Activate(copy);
