@@ -172,12 +172,13 @@ public class GameController : MonoBehaviour
     }
 
     /// <summary>
-    /// Hides a panel and resumes the level. The panels' own close buttons play the click sound.
+    /// Hides a panel and resumes the level, unless the level picker is still showing. The panels' own close
+    /// buttons play the click sound.
     /// </summary>
     public void CloseScene(GameObject scene)
     {
         scene.SetActive(false);
-        isPause = false;
+        isPause = scenes.TryGetValue("SelectLevelScene", out GameObject selectLevelScene) && selectLevelScene.activeSelf;
     }
 
     public void PauseBtn()

@@ -42,9 +42,12 @@ public class Levels31To40Tests
     [Fact]
     public void Level35DressingBothInTigerClothWins()
     {
-        var moves = "drag Emperor 210 330\nclick TigerButton\nclick ClothCloseButton\ndrag Queen 210 330\nclick TigerButton\nwait 3\nshow\n";
-        var output = Game.Play(Game.Open(35) + moves, "levelNumber=40\ngoldNumber=2");
-        Assert.Contains("\"一山不容二虎啊，看来咱们得分手！\"", output);
+        // A closed shop takes no taps; a used and closed cap shop leaves the cloth shop to the next drag.
+        var moves = "drag Emperor 210 330\nclick TigerButton\nclick ClothCloseButton\nclick 280 130\nwait 3\nshow\n" +
+            "drag Emperor 510 330\nclick RedButton\nclick CapCloseButton\ndrag Queen 210 330\nclick TigerButton\nwait 3\nshow\n";
+        var screens = Game.Screens(Game.Play(Game.Open(35) + moves, "levelNumber=40\ngoldNumber=3"));
+        Assert.DoesNotContain("WinScene", screens[0]);
+        Assert.Contains("\"一山不容二虎啊，看来咱们得分手！\"", screens[1]);
     }
 
     [Fact]
@@ -65,9 +68,11 @@ public class Levels31To40Tests
     [Fact]
     public void Level37BothBloodTypeBWins()
     {
-        var moves = "drag Emperor 210 330\nclick BloodBButton\ndrag Queen 210 330\nclick BloodBButton\nwait 1\nshow\n";
-        var output = Game.Play(Game.Open(37) + moves);
-        Assert.Contains("\"你是B型血，我也是B型血，咱们生的娃岂不是2B？分手吧！\"", output);
+        // The panel closes after each pick, so the queen's B needs her own drag.
+        var moves = "drag Emperor 210 330\nclick BloodBButton\nclick 280 130\nwait 1\nshow\ndrag Queen 210 330\nclick BloodBButton\nwait 1\nshow\n";
+        var screens = Game.Screens(Game.Play(Game.Open(37) + moves));
+        Assert.DoesNotContain("WinScene", screens[0]);
+        Assert.Contains("\"你是B型血，我也是B型血，咱们生的娃岂不是2B？分手吧！\"", screens[1]);
     }
 
     [Fact]

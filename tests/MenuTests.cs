@@ -11,7 +11,7 @@ public class MenuTests
     [Fact]
     public void ExampleRecordsStartAndFinishLevel()
     {
-        var output = Game.Play("click 400 810\nclick 400 610\nframes 2\n", script: "Example");
+        var output = Game.Play("click 400 810\ndrag 400 450 400 610\nclick 400 610\nframes 2\n", script: "Example");
         Assert.Equal("umeng: StartLevel your level name\numeng: FinishLevel your level name\n", output);
     }
 
@@ -55,25 +55,29 @@ public class MenuTests
     public void PickerPagesSnapsClosesAndStartsALevel()
     {
         var screens = Game.Screens(Game.Play("click StartButton\nclick RightPageButton\nclick RightPageButton\nclick LeftPageButton\nshow\n" +
-            "drag 600 480 100 480\nwait 3\nshow\nclick CloseButton\nshow\nclick StartButton\nclick Level5Button\nshow\n"));
+            "drag 600 480 100 480\nwait 3\nshow\nclick CloseButton\nshow\nclick StartButton\nclick 930 600\nshow\nclick LeftPageButton\nclick Level5Button\nshow\n"));
         Assert.Contains("Level5Button (210, 600)", screens[0]);
         Assert.Contains("Level9Button (210, 600)", screens[1]);
         Assert.Contains("StartScene(Clone)", screens[2]);
-        Assert.DoesNotContain("SelectLevelScene", screens[3]);
-        Assert.Contains("Level5Scene(Clone)", screens[3]);
-        Assert.Contains("LevelButtonScene(Clone)", screens[3]);
+        Assert.DoesNotContain("Level5Scene", screens[3]);
+        Assert.DoesNotContain("SelectLevelScene", screens[4]);
+        Assert.Contains("Level5Scene(Clone)", screens[4]);
+        Assert.Contains("LevelButtonScene(Clone)", screens[4]);
     }
 
     [Fact]
     public void LockedLevelPlaysAfterTheAdWithoutUnlocking()
     {
-        var output = Game.Play("click StartButton\nclick Level2Button\nclick CloseButton\nshow\nclick Level2Button\nclick TryPlayButton\nshow\n", "levelNumber=1");
+        // Closing the try-play panel over a paused level keeps the level paused behind the picker.
+        var output = Game.Play(Game.Open(3) + "click PauseButton\nclick SelectLevelButton\nclick Level4Button\nclick CloseButton\nwait 20\nshow\n" +
+            "click Level4Button\nclick TryPlayButton\nshow\n", "levelNumber=3");
         var screens = Game.Screens(output);
         Assert.Contains("SelectLevelScene(Clone)", screens[0]);
         Assert.DoesNotContain("TryPlayScene", screens[0]);
+        Assert.DoesNotContain("LoseScene", screens[0]);
         Assert.Contains("ad: shown", output);
-        Assert.Contains("Level2Scene(Clone)", screens[1]);
-        Assert.Contains("levelNumber=1", System.IO.File.ReadAllText("PlayerPrefs.txt"));
+        Assert.Contains("Level4Scene(Clone)", screens[1]);
+        Assert.Contains("levelNumber=3", System.IO.File.ReadAllText("PlayerPrefs.txt"));
     }
 
     [Fact]

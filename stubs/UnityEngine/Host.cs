@@ -14,6 +14,9 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get; internal set; }
 
+        // Where the pointer was last pressed.
+        internal static Vector3 pressPosition;
+
         public static bool GetMouseButtonDown(int button) => button == 0 && down;
         public static bool GetMouseButton(int button) => button == 0 && held;
         public static bool GetMouseButtonUp(int button) => button == 0 && up;
@@ -23,6 +26,10 @@ namespace UnityEngine
         public static void Pointer(Vector3 position, bool press, bool release)
         {
             mousePosition = position;
+            if (press)
+            {
+                pressPosition = position;
+            }
             down = press;
             up = release;
             held = press || (held && !release);
@@ -111,9 +118,11 @@ namespace UnityEngine
 
     public static class GUI
     {
-        // True in the frame of a click (the release) inside the rect; GUI y runs down from the top.
+        // True in the frame of a click (the release) pressed and released inside the rect; GUI y runs down from the top.
         public static bool Button(Rect position, string text) =>
-            Input.GetMouseButtonUp(0) && position.Contains(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
+            Input.GetMouseButtonUp(0) && Inside(position, Input.pressPosition) && Inside(position, Input.mousePosition);
+
+        static bool Inside(Rect position, Vector3 point) => position.Contains(point.x, Screen.height - point.y);
     }
 
     public class Sprite : Object

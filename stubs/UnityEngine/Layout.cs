@@ -1,6 +1,8 @@
 // Stand-in for Unity's prefab assets: reads a plain layout file (src/Resources/NAME.txt) into a prefab that is
 // not in the scene. One object a line, two spaces of indent a level, `#` starts a comment line:
 //     Name [x y [w h]] [inactive] [| Component field=value ...] [| Component ...]
+// A Button's onClick=PATH:Component.Method,... lists its persistent calls (PATH `.` is the root);
+// PATH:GameObject.SetActive(false) hides that object.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -112,7 +114,8 @@ namespace UnityEngine
                 {
                     string[] pathAndMethod = call.Split(':');
                     string[] typeAndMethod = pathAndMethod[1].Split('.');
-                    var target = Find(root, pathAndMethod[0]).components.First(x => x.GetType().Name == typeAndMethod[0]);
+                    GameObject go = Find(root, pathAndMethod[0]);
+                    Object target = typeAndMethod[0] == nameof(GameObject) ? go : go.components.First(x => x.GetType().Name == typeAndMethod[0]);
                     button.onClick.persistent.Add((target, typeAndMethod[1]));
                 }
                 return;

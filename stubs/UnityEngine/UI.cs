@@ -12,7 +12,7 @@ namespace UnityEngine.Events
 
     public class UnityEvent
     {
-        // The Inspector's persistent calls: a component and one of its public methods.
+        // The Inspector's persistent calls: a component and one of its public methods, or a GameObject to hide.
         internal readonly List<(Object target, string method)> persistent = new List<(Object, string)>();
         readonly List<UnityAction> listeners = new List<UnityAction>();
 
@@ -24,7 +24,11 @@ namespace UnityEngine.Events
         {
             foreach (var (target, method) in persistent.ToList())
             {
-                if (target != null)
+                if (target is GameObject go && go != null)
+                {
+                    go.SetActive(false);
+                }
+                else if (target != null)
                 {
                     Scene.Call((Component)target, method);
                 }
@@ -145,8 +149,8 @@ namespace UnityEngine.EventSystems
             pressed = dragged = null;
         }
 
-        // The topmost (last drawn) active graphic that takes hits and whose rect holds the point.
-        public static GameObject Raycast(Vector3 point) => Scene.Walk().LastOrDefault(go =>
+        // The topmost (last drawn) active graphic that takes hits and whose rect holds the point; none off the screen.
+        public static GameObject Raycast(Vector3 point) => point.x < 0 || point.x > Screen.width || point.y < 0 || point.y > Screen.height ? null : Scene.Walk().LastOrDefault(go =>
             go.activeInHierarchy && go.transform.width > 0 && go.components.OfType<Graphic>().Any(g => g.enabled && g.raycastTarget && !g.destroyed) &&
             Mathf.Abs(point.x - go.transform.position.x) <= go.transform.width * Screen.scale / 2 &&
             Mathf.Abs(point.y - go.transform.position.y) <= go.transform.height * Screen.scale / 2);
