@@ -202,8 +202,6 @@ namespace UnityEngine
         public static int GetPosition(string deviceName) =>
             recording == null ? 0 : (int)((Scene.time - recording.startTime) * recording.frequency) % recording.samples;
 
-        public static bool IsRecording(string deviceName) => recording != null;
-
         internal static void Reset()
         {
             wav = new float[0];

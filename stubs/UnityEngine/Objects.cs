@@ -169,8 +169,6 @@ namespace UnityEngine
     {
         internal Transform parentTF;
         internal readonly List<Transform> children = new List<Transform>();
-        Vector3 local;
-        Quaternion localRot = Quaternion.identity;
 
         // The size of the rect that pointer hits use, in canvas units (none: never hit).
         internal float width, height;
@@ -178,37 +176,29 @@ namespace UnityEngine
         public Transform parent => parentTF;
         public int childCount => children.Count;
 
-        public Vector3 localPosition
-        {
-            get => local;
-            set => local = value;
-        }
+        public Vector3 localPosition { get; set; }
 
         // World positions are screen pixels: the root stands where it is put, and every level below it is
         // scaled by the canvas scale.
         public Vector3 position
         {
-            get => parentTF == null ? local : parentTF.position + local * Screen.scale;
-            set => local = parentTF == null ? value : (value - parentTF.position) / Screen.scale;
+            get => parentTF == null ? localPosition : parentTF.position + localPosition * Screen.scale;
+            set => localPosition = parentTF == null ? value : (value - parentTF.position) / Screen.scale;
         }
 
-        public Quaternion localRotation
-        {
-            get => localRot;
-            set => localRot = value;
-        }
+        public Quaternion localRotation { get; set; } = Quaternion.identity;
 
         public Quaternion rotation
         {
-            get => parentTF == null ? localRot : parentTF.rotation * localRot;
+            get => parentTF == null ? localRotation : parentTF.rotation * localRotation;
             set
             {
                 Quaternion p = parentTF == null ? Quaternion.identity : parentTF.rotation;
-                localRot = new Quaternion(-p.x, -p.y, -p.z, p.w) * value;
+                localRotation = new Quaternion(-p.x, -p.y, -p.z, p.w) * value;
             }
         }
 
-        public void Rotate(Vector3 eulers) => localRot = localRot * Quaternion.Euler(eulers);
+        public void Rotate(Vector3 eulers) => localRotation *= Quaternion.Euler(eulers);
 
         public Transform Find(string path)
         {

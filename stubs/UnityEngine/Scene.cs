@@ -217,7 +217,7 @@ namespace UnityEngine
                 b.started = true;
                 Call(b, "Start");
             }
-            foreach (Behaviour b in Behaviours().Where(b => b.enabled && b.started))
+            foreach (Behaviour b in Behaviours().Where(b => b.started))
             {
                 if (b.gameObject.activeInHierarchy && b.enabled)
                 {

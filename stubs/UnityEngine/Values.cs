@@ -8,8 +8,6 @@ namespace UnityEngine
     {
         public float x, y, z;
 
-        public Vector3(float x, float y) : this(x, y, 0) { }
-
         public Vector3(float x, float y, float z)
         {
             this.x = x;
