@@ -162,7 +162,10 @@ public class Level17Scene : MonoBehaviour
 			// The emperor's shadow only sways between x 130 and 140 while it is not held or
 			// pinned, so the drag is not overwritten.
 			if (isTrampling || isPick)
+			{
 				yield return null;
+				continue;
+			}
 			else
 			{
 				if (emperorShadowImagePosition.x >= 140)

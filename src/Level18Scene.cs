@@ -102,7 +102,7 @@ public class Level18Scene : MonoBehaviour
 			scissorImageTF.localPosition = scissorImagePosition;
 		}
 
-		if (Input.GetMouseButtonUp(0))
+		if (Input.GetMouseButtonUp(0) && isScissorPick)
 		{
 			// The scissors must land within the queen's 64 by 134 unit box while isCanScissor is
 			// still true; otherwise they go back to their start.
@@ -203,9 +203,9 @@ public class Level18Scene : MonoBehaviour
 			// plays for three seconds and the level is lost.
 			if (TonyImagePosition.x >= 54)
 			{
-				// Moves the barber's sibling index while he walks and puts him at index 1 once he
+				// Brings the barber to the front while he walks and puts him at index 1 once he
 				// arrives, which changes his draw order against the other images.
-				TonyImageTF.SetSiblingIndex(TonyImageTF.childCount - 1);
+				TonyImageTF.SetSiblingIndex(TonyImageTF.parent.childCount - 1);
 				TonyImagePosition.x--;
 				TonyImageTF.localPosition = TonyImagePosition;
 			}

@@ -47,9 +47,9 @@ public class Level1Scene : MonoBehaviour
 			dontMove = false;
 			X = (Input.mousePosition.x - (float)Screen.width / 2) * (960f / Screen.height);
 			Y = (Input.mousePosition.y - (float)Screen.height / 2) * (960f / Screen.height);
-			// Presses outside this box do not move the queen; the right and bottom limits scale
-			// with screen size while X and Y are in 960-high units.
-			if (X < 0 || X > 210.5f * Screen.width / 720f || Y < -267.5f * Screen.height / 960 || Y > 52.5f * Screen.height / 960)
+			// Presses outside this box do not move the queen; the limits are in the same 960-high
+			// units as X and Y.
+			if (X < 0 || X > 210.5f || Y < -267.5f || Y > 52.5f)
 			{
 				dontMove = true;
 			}

@@ -171,7 +171,7 @@ public class Level24Scene : MonoBehaviour
     }
 
     /// <summary>
-    /// Once unpaused, the inner loop ignores pause, so pausing does not halt the walk. Moving 0.2
+    /// The walk waits while the game is paused. Moving 0.2
     /// units per frame means the time to lose depends on the frame rate.
     /// </summary>
     IEnumerator Start24Game()
@@ -184,6 +184,11 @@ public class Level24Scene : MonoBehaviour
             {
                 while (emperorTF.localPosition.x <= 200f)
                 {
+                    if (isPause)
+                    {
+                        yield return null;
+                        continue;
+                    }
                     Vector3 emperorPos = emperorTF.localPosition;
                     Vector3 queenPos = queenTF.localPosition;
                     emperorPos.x += 0.2f;

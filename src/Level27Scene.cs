@@ -102,9 +102,8 @@ public class DragItem27 : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDr
                 }
             }
         }
-        // Only a complete miss restores the position and hides the image. The queen-filled
-        // condition means a miss after the partner took the queen leaves it where it was dropped.
-        if (!stopDrag && !isQueenDraged)
+        // Only a complete miss restores the position and hides the image.
+        if (!stopDrag)
         {
             transform.localPosition = initialPosition;
             Color gc = GetComponent<Image>().color;

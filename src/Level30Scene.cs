@@ -145,7 +145,7 @@ public class Level30Scene : MonoBehaviour
                 soilImageTF.localPosition = soilImagePosition;
             }
 
-            if (Input.GetMouseButtonUp(0))
+            if (Input.GetMouseButtonUp(0) && isSoilPick)
             {
                 if (soilImagePosition.x < -130 && soilImagePosition.x > -210 && soilImagePosition.y < -15 && soilImagePosition.y > -185 && !waterText1.activeInHierarchy)
                 {

@@ -84,11 +84,13 @@ public class Level37Scene : MonoBehaviour
         {
             EmperorBloodText.text = "A";
             emperor.isBlood = true;
+            isEmperorB = false;
         }
         else
         {
             QueenBloodText.text = "A";
             queen.isBlood = true;
+            isQueenB = false;
         }
         CloseButton();
     }
@@ -98,8 +100,7 @@ public class Level37Scene : MonoBehaviour
         {
             EmperorBloodText.text = "B";
             emperor.isBlood = true;
-            // Only BloodB sets the isEmperorB and isQueenB flags. Picking A, C or D afterwards
-            // changes the text but does not clear a flag that is already set.
+            // Only BloodB sets the isEmperorB and isQueenB flags; picking A, C or D clears them.
             isEmperorB = true;
         }
         else
@@ -116,11 +117,13 @@ public class Level37Scene : MonoBehaviour
         {
             EmperorBloodText.text = "C";
             emperor.isBlood = true;
+            isEmperorB = false;
         }
         else
         {
             QueenBloodText.text = "C";
             queen.isBlood = true;
+            isQueenB = false;
         }
         CloseButton();
     }
@@ -130,11 +133,13 @@ public class Level37Scene : MonoBehaviour
         {
             EmperorBloodText.text = "D";
             emperor.isBlood = true;
+            isEmperorB = false;
         }
         else
         {
             QueenBloodText.text = "D";
             queen.isBlood = true;
+            isQueenB = false;
         }
         CloseButton();
     }

@@ -53,7 +53,11 @@ public class Level7Scene : MonoBehaviour
 
         if (isOver || isPause)
         {
-            StopCoroutine("StartLevel7Game");
+            // The walk waits by itself while paused; it is stopped only when the level is over.
+            if (isOver)
+            {
+                StopCoroutine("StartLevel7Game");
+            }
             return;
         }
 

@@ -124,7 +124,11 @@ public class Level8Scene : MonoBehaviour
             {
                 yellowBookTF.localPosition = targetPosition;
                 isBookSuccess = true;
-                StartCoroutine("StartLevel8Game");
+                // A honeycomb already falling from a click keeps its one fall.
+                if (isClicked == false)
+                {
+                    StartCoroutine("StartLevel8Game");
+                }
             }
             else
             {
@@ -170,14 +174,15 @@ public class Level8Scene : MonoBehaviour
                 }
                 if (honeycombImagePosition.y <= -80)
                 {
-                    // WaitForSeconds runs on scaled time, so this two-second pause before the
-                    // result follows Time.timeScale.
-                    yield return new WaitForSeconds(2);
-                    isCoroutineOver = true;
+                    // The result is fixed when the honeycomb lands; a book placed later is too late.
                     if (isBookSuccess == true)
                     {
                         isWin = true;
                     }
+                    // WaitForSeconds runs on scaled time, so this two-second pause before the
+                    // result follows Time.timeScale.
+                    yield return new WaitForSeconds(2);
+                    isCoroutineOver = true;
                     yield break;
                 }
 

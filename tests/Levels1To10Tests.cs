@@ -82,7 +82,8 @@ public class Levels1To10Tests
     [Fact]
     public void Level7PlacingTheFloorWins()
     {
-        var output = Game.Play(Game.Open(7) + "drag FloorImage 312 438\nwait 10\nshow\n");
+        // A pause on the way must not stop the emperor's walk for good.
+        var output = Game.Play(Game.Open(7) + "click PauseButton\nclick CloseButton\ndrag FloorImage 312 438\nwait 10\nshow\n");
         Assert.Contains("\"皇上你是不是送错对象了？\"", output);
     }
 
@@ -104,6 +105,9 @@ public class Levels1To10Tests
     public void Level8TappingTheHoneycombFirstLoses()
     {
         var output = Game.Play(Game.Open(8) + "click HoneycombImage\nwait 6\nshow\n");
+        Assert.Contains("LoseScene(Clone)", output);
+        // The book placed after the honeycomb has landed comes too late.
+        output = Game.Play(Game.Open(8) + "click HoneycombImage\nwait 3.1\ndrag YellowBookImage PositionImage\nwait 3\nshow\n");
         Assert.Contains("LoseScene(Clone)", output);
     }
 

@@ -48,7 +48,10 @@ public class Levels21To30Tests
     [Fact]
     public void Level24WaitingUntilTheEmperorWalksPastLoses()
     {
-        var output = Game.Play(Game.Open(24) + "wait 13\nshow\n");
+        // The walk waits while the game is paused.
+        var screens = Game.Screens(Game.Play(Game.Open(24) + "wait 1\nclick PauseButton\nwait 13\nshow\nclick CloseButton\nwait 13\nshow\n"));
+        Assert.DoesNotContain("LoseScene", screens[0]);
+        var output = screens[1];
         Assert.Contains("LoseScene(Clone)", output);
         Assert.Contains("\"皇上和半月慢悠悠的逛起了商场。\"", output);
     }
@@ -102,7 +105,9 @@ public class Levels21To30Tests
     [Fact]
     public void Level30SoilAndWaterOnTheTwoTargetsWin()
     {
-        var output = Game.Play(Game.Open(30) + "drag SoilImage 560 405\ndrag WaterImage 190 380\nwait 3\nshow\n");
+        // A click that picks nothing leaves the soil in view.
+        var output = Game.Play(Game.Open(30) + "click 360 700\nshow\ndrag SoilImage 560 405\ndrag WaterImage 190 380\nwait 3\nshow\n");
+        Assert.Contains("SoilImage", Game.Screens(output)[0]);
         Assert.Contains("\"我们五行相克，不能再在一起了！\"", output);
     }
 }
