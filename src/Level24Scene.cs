@@ -61,8 +61,7 @@ public class DragItem24 : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDr
                             {
                                 // Snaps to the target's centre and locks further dragging;
                                 // isDraged stays true from then on.
-                                Vector3 postion = new Vector3(targetPositionX, targetPositionY, 0f);
-                                transform.localPosition = postion;
+                                transform.localPosition = new Vector3(targetPositionX, targetPositionY, 0f);
                                 isDraged = true;
                                 stopDrag = true;
                             }
@@ -90,8 +89,7 @@ public class DragItem24 : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDr
                         {
                             if (transform.localPosition.y > targetPositionY - targetHeight / 2)
                             {
-                                Vector3 postion = new Vector3(targetPositionX, targetPositionY, 0f);
-                                transform.localPosition = postion;
+                                transform.localPosition = new Vector3(targetPositionX, targetPositionY, 0f);
                                 isDraged = true;
                                 stopDrag = true;
                             }

@@ -97,8 +97,7 @@ public class Level3Scene : MonoBehaviour
         {
             X = (Input.mousePosition.x - Screen.width / 2f) * (960f / Screen.height);
             Y = (Input.mousePosition.y - Screen.height / 2f) * (960f / Screen.height);
-            Vector3 temp = new Vector3(X, Y, 0f);
-            flowerTF.localPosition = temp;
+            flowerTF.localPosition = new Vector3(X, Y, 0f);
         }
         //松开时的位置方法
         if (Input.GetMouseButtonUp(0))

@@ -115,8 +115,7 @@ public class Level7Scene : MonoBehaviour
         {
             X = (Input.mousePosition.x - Screen.width / 2f) * (960f / Screen.height);
             Y = (Input.mousePosition.y - Screen.height / 2f) * (960f / Screen.height);
-            Vector3 vector3 = new Vector3(X, Y, 0);
-            floorTF.localPosition = vector3;
+            floorTF.localPosition = new Vector3(X, Y, 0);
         }
 
         if (Input.GetMouseButtonUp(0))

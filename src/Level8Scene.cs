@@ -109,8 +109,7 @@ public class Level8Scene : MonoBehaviour
         {
             X = (Input.mousePosition.x - Screen.width / 2f) * (960f / Screen.height);
             Y = (Input.mousePosition.y - Screen.height / 2f) * (960f / Screen.height);
-            Vector3 vector3 = new Vector3(X, Y, 0);
-            yellowBookTF.localPosition = vector3;
+            yellowBookTF.localPosition = new Vector3(X, Y, 0);
         }
 
 

@@ -88,8 +88,7 @@ public class Level9Scene : MonoBehaviour
         {
             X = (Input.mousePosition.x - Screen.width / 2f) * (960f / Screen.height);
             Y = (Input.mousePosition.y - Screen.height / 2f) * (960f / Screen.height);
-            Vector3 vector3 = new Vector3(X, Y, 0);
-            foodGO.transform.localPosition = vector3;
+            foodGO.transform.localPosition = new Vector3(X, Y, 0);
         }
 
         if (Input.GetMouseButtonUp(0))
@@ -108,7 +107,7 @@ public class Level9Scene : MonoBehaviour
                     heartImage.SetActive(true);
                     StartCoroutine("StartLevel9Game");
                 }
-                Destroy(foodGO.gameObject);
+                Destroy(foodGO);
             }
         }
     }
