@@ -22,23 +22,23 @@ public class Level20Scene : MonoBehaviour
 	private float X;
 	private float Y;
 	private bool isPick;
-	private float PosX;
-	private float PosY;
+	private float blotWidth;
+	private float blotHeight;
 	/// <summary>
-	/// i counts blots wiped and indexes a, which records the blot numbers in the order they were
-	/// cleared.
+	/// wipedCount counts blots wiped and indexes wipedOrder, which records the blot numbers in the
+	/// order they were cleared.
 	/// </summary>
-	private int i;
-	private int[] a = new int[6];
+	private int wipedCount;
+	private int[] wipedOrder = new int[6];
 
 	private void Awake()
 	{
 		isOver = false;
 		isPause = false;
-		// Each blot's hit box is 80 by 80 units, with PosX and PosY as full widths halved in each
-		// test.
-		PosX = 80;
-		PosY = 80;
+		// Each blot's hit box is 80 by 80 units, with blotWidth and blotHeight as full widths halved
+		// in each test.
+		blotWidth = 80;
+		blotHeight = 80;
 		dusterImageTF = transform.Find("Images/DusterImage");
 		dusterImagePosition = dusterImageTF.localPosition;
 		blotImagePosition1 = transform.Find("Images/BlotImage1").localPosition;
@@ -66,18 +66,18 @@ public class Level20Scene : MonoBehaviour
 
 		// Win needs the wiping order 6,5,4,3,2,1 exactly; any other order of all six loses, and
 		// isOver makes the check run only once.
-		if (i == 6)
+		if (wipedCount == 6)
 		{
 			isOver = true;
-			bool m = true;
+			bool isReverseOrder = true;
 			for (int j = 0; j < 6; j++)
 			{
-				if (a[j] != 6 - j)
+				if (wipedOrder[j] != 6 - j)
 				{
-					m = false;
+					isReverseOrder = false;
 				}
 			}
-			if (m)
+			if (isReverseOrder)
 			{
 				GameController.GC.ShowWinScene("你居然逆时针洗碗，看来我们合不来，分手吧！");
 			}
@@ -112,52 +112,52 @@ public class Level20Scene : MonoBehaviour
 			// Each blot can be counted only once because it is hidden on hit and the
 			// activeInHierarchy test then fails.
 			if (transform.Find("Images/BlotImage1").gameObject.activeInHierarchy == true &&
-				dusterImagePosition.x < blotImagePosition1.x + PosX / 2 && dusterImagePosition.x > blotImagePosition1.x - PosX / 2
-				&& dusterImagePosition.y < blotImagePosition1.y + PosY / 2 && dusterImagePosition.y > blotImagePosition1.y - PosY / 2)
+				dusterImagePosition.x < blotImagePosition1.x + blotWidth / 2 && dusterImagePosition.x > blotImagePosition1.x - blotWidth / 2
+				&& dusterImagePosition.y < blotImagePosition1.y + blotHeight / 2 && dusterImagePosition.y > blotImagePosition1.y - blotHeight / 2)
 			{
 				transform.Find("Images/BlotImage1").gameObject.SetActive(false);
-				a[i] = 1;
-				i++;
+				wipedOrder[wipedCount] = 1;
+				wipedCount++;
 			}
 			if (transform.Find("Images/BlotImage2").gameObject.activeInHierarchy == true &&
-				dusterImagePosition.x < blotImagePosition2.x + PosX / 2 && dusterImagePosition.x > blotImagePosition2.x - PosX / 2
-				&& dusterImagePosition.y < blotImagePosition2.y + PosY / 2 && dusterImagePosition.y > blotImagePosition2.y - PosY / 2)
+				dusterImagePosition.x < blotImagePosition2.x + blotWidth / 2 && dusterImagePosition.x > blotImagePosition2.x - blotWidth / 2
+				&& dusterImagePosition.y < blotImagePosition2.y + blotHeight / 2 && dusterImagePosition.y > blotImagePosition2.y - blotHeight / 2)
 			{
 				transform.Find("Images/BlotImage2").gameObject.SetActive(false);
-				a[i] = 2;
-				i++;
+				wipedOrder[wipedCount] = 2;
+				wipedCount++;
 			}
 			if (transform.Find("Images/BlotImage3").gameObject.activeInHierarchy == true &&
-				dusterImagePosition.x < blotImagePosition3.x + PosX / 2 && dusterImagePosition.x > blotImagePosition3.x - PosX / 2
-				&& dusterImagePosition.y < blotImagePosition3.y + PosY / 2 && dusterImagePosition.y > blotImagePosition3.y - PosY / 2)
+				dusterImagePosition.x < blotImagePosition3.x + blotWidth / 2 && dusterImagePosition.x > blotImagePosition3.x - blotWidth / 2
+				&& dusterImagePosition.y < blotImagePosition3.y + blotHeight / 2 && dusterImagePosition.y > blotImagePosition3.y - blotHeight / 2)
 			{
 				transform.Find("Images/BlotImage3").gameObject.SetActive(false);
-				a[i] = 3;
-				i++;
+				wipedOrder[wipedCount] = 3;
+				wipedCount++;
 			}
 			if (transform.Find("Images/BlotImage4").gameObject.activeInHierarchy == true &&
-				dusterImagePosition.x < blotImagePosition4.x + PosX / 2 && dusterImagePosition.x > blotImagePosition4.x - PosX / 2
-				&& dusterImagePosition.y < blotImagePosition4.y + PosY / 2 && dusterImagePosition.y > blotImagePosition4.y - PosY / 2)
+				dusterImagePosition.x < blotImagePosition4.x + blotWidth / 2 && dusterImagePosition.x > blotImagePosition4.x - blotWidth / 2
+				&& dusterImagePosition.y < blotImagePosition4.y + blotHeight / 2 && dusterImagePosition.y > blotImagePosition4.y - blotHeight / 2)
 			{
 				transform.Find("Images/BlotImage4").gameObject.SetActive(false);
-				a[i] = 4;
-				i++;
+				wipedOrder[wipedCount] = 4;
+				wipedCount++;
 			}
 			if (transform.Find("Images/BlotImage5").gameObject.activeInHierarchy == true &&
-				dusterImagePosition.x < blotImagePosition5.x + PosX / 2 && dusterImagePosition.x > blotImagePosition5.x - PosX / 2
-				&& dusterImagePosition.y < blotImagePosition5.y + PosY / 2 && dusterImagePosition.y > blotImagePosition5.y - PosY / 2)
+				dusterImagePosition.x < blotImagePosition5.x + blotWidth / 2 && dusterImagePosition.x > blotImagePosition5.x - blotWidth / 2
+				&& dusterImagePosition.y < blotImagePosition5.y + blotHeight / 2 && dusterImagePosition.y > blotImagePosition5.y - blotHeight / 2)
 			{
 				transform.Find("Images/BlotImage5").gameObject.SetActive(false);
-				a[i] = 5;
-				i++;
+				wipedOrder[wipedCount] = 5;
+				wipedCount++;
 			}
 			if (transform.Find("Images/BlotImage6").gameObject.activeInHierarchy == true &&
-				dusterImagePosition.x < blotImagePosition6.x + PosX / 2 && dusterImagePosition.x > blotImagePosition6.x - PosX / 2
-				&& dusterImagePosition.y < blotImagePosition6.y + PosY / 2 && dusterImagePosition.y > blotImagePosition6.y - PosY / 2)
+				dusterImagePosition.x < blotImagePosition6.x + blotWidth / 2 && dusterImagePosition.x > blotImagePosition6.x - blotWidth / 2
+				&& dusterImagePosition.y < blotImagePosition6.y + blotHeight / 2 && dusterImagePosition.y > blotImagePosition6.y - blotHeight / 2)
 			{
 				transform.Find("Images/BlotImage6").gameObject.SetActive(false);
-				a[i] = 6;
-				i++;
+				wipedOrder[wipedCount] = 6;
+				wipedCount++;
 			}
 		}
 

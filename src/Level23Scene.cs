@@ -17,19 +17,19 @@ public class Level23Scene : MonoBehaviour
     public void BuyBag()
     {
         StartCoroutine("Lose");
-        EnableButtons();
+        DisableButtons();
     }
 
     public void BuyPerfume()
     {
         StartCoroutine("Lose");
-        EnableButtons();
+        DisableButtons();
     }
 
     public void BuyBook()
     {
         StartCoroutine("Win");
-        EnableButtons();
+        DisableButtons();
     }
 
     IEnumerator Win()
@@ -64,7 +64,7 @@ public class Level23Scene : MonoBehaviour
             }
         }
     }
-    private void EnableButtons()
+    private void DisableButtons()
     {
         // Turns off the Button component itself, which blocks further clicks; the GameObjects stay
         // visible.

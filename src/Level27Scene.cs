@@ -47,9 +47,9 @@ public class DragItem27 : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDr
         {
             isDraging = true;
             initialPosition = transform.localPosition;
-            Color gc = GetComponent<Image>().color;
-            gc.a = 1;
-            GetComponent<Image>().color = gc;
+            Color color = GetComponent<Image>().color;
+            color.a = 1;
+            GetComponent<Image>().color = color;
         }
     }
     public void OnDrag(PointerEventData eventData)
@@ -106,9 +106,9 @@ public class DragItem27 : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDr
         if (!stopDrag)
         {
             transform.localPosition = initialPosition;
-            Color gc = GetComponent<Image>().color;
-            gc.a = 0;
-            GetComponent<Image>().color = gc;
+            Color color = GetComponent<Image>().color;
+            color.a = 0;
+            GetComponent<Image>().color = color;
         }
     }
 }

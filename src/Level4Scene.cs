@@ -17,8 +17,8 @@ public class Level4Scene : MonoBehaviour {
     private Vector3 bgImagePosition, bgImage1Position;
 
     //滑雪车的位置
-    private Transform charryTF;
-    private Vector3 charryPosition;
+    private Transform gharryTF;
+    private Vector3 gharryPosition;
 
     //保险带的位置
     private Transform rightSafetyBeltTF;
@@ -65,8 +65,8 @@ public class Level4Scene : MonoBehaviour {
         bgImagePosition = bgImageTF.localPosition;
         bgImage1Position = bg1ImageTF.localPosition;
 
-        charryTF = transform.Find("Images/GharryImage");
-        charryPosition = charryTF.localPosition;
+        gharryTF = transform.Find("Images/GharryImage");
+        gharryPosition = gharryTF.localPosition;
 
         leftSafetyBeltTF = transform.Find("Images/GharryImage/LeftSafetyBeltImage");
         leftSafetyBeltPosition = leftSafetyBeltTF.localPosition;
@@ -247,8 +247,8 @@ public class Level4Scene : MonoBehaviour {
                         queenImageTF.localPosition = queenPosition;
                     }
                     //王后乘坐的雪车上升
-                    charryPosition.y = -124.5f;
-                    charryTF.localPosition = charryPosition;
+                    gharryPosition.y = -124.5f;
+                    gharryTF.localPosition = gharryPosition;
                     if (!isLeftSafe && !isEmperorFly)//如果皇上的保险带被点击，则皇上先飞
                     {
                         isEmperorFly = true;
@@ -296,8 +296,8 @@ public class Level4Scene : MonoBehaviour {
                         queenImageTF.localPosition = queenPosition;
                     }
                     //重置王后与皇上雪车的位置
-                    charryPosition.y = -134.5f;
-                    charryTF.localPosition = charryPosition;
+                    gharryPosition.y = -134.5f;
+                    gharryTF.localPosition = gharryPosition;
                 }
                 yield return null;
             }
