@@ -63,8 +63,8 @@ public class Level1Scene : MonoBehaviour
 				x = X1;
 			}
 			X1 = (Input.mousePosition.x - (float)Screen.width / 2) * (960f / Screen.height);
-			// Only moves to the right are applied, so the queen can be pushed right but never
-			// pulled back.
+			// Moves are applied only while the pointer is right of the press point X; left of it the
+			// queen stays put.
 			if (X1 > X)
 			{
 				Y1 = queenImageTF.localPosition.y;

@@ -4,6 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// 30-0
+/// Level 30 is won when water and soil each land on a different one of the two targets.
 /// </summary>
 public class Level30Scene : MonoBehaviour
 {
@@ -23,9 +24,6 @@ public class Level30Scene : MonoBehaviour
     private bool isOver;
     public bool isPause;
     private float X;
-    /// <summary>
-    /// Level 30 is won when water and soil each land on a different one of the two targets.
-    /// </summary>
     private float Y;
     private bool isPick;
     private bool isSoilPick;

@@ -3,7 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Level 38: drop the headset on either character, or tap the phone while it rings to win.
+/// Level 38: a tap on the phone wins, ringing or not; the headset can be dropped on either
+/// character.
 /// </summary>
 public class Level38Scene : MonoBehaviour
 {

@@ -80,7 +80,8 @@ public class Level3Scene : MonoBehaviour
         {
             X = (Input.mousePosition.x - Screen.width / 2f) * (960f / Screen.height);
             Y = (Input.mousePosition.y - Screen.height / 2f) * (960f / Screen.height);
-            // The grab area is 92x72 units around the flower's last resting position.
+            // The grab area is 92x72 units around where the flower was last released (the start
+            // after a miss).
             if (X > flowerPosition.x - 46 && X < flowerPosition.x + 46 && Y < flowerPosition.y + 36 && Y > flowerPosition.y - 36)
             {
                 isPick = true;
