@@ -169,8 +169,8 @@ public class Level24Scene : MonoBehaviour
     }
 
     /// <summary>
-    /// The walk waits while the game is paused. Moving 0.2
-    /// units per frame means the time to lose depends on the frame rate.
+    /// The walk waits while the game is paused. Moving 0.2 units per frame means the time to lose
+    /// depends on the frame rate.
     /// </summary>
     IEnumerator Start24Game()
     {
